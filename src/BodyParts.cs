@@ -30,7 +30,6 @@ public class BodyParts : MonoBehaviour
     {
         Debugger.d("setDefault");
         this.transform.localPosition = vPosion;
-        // vRotation is a quaternion, so Euler gets its raw components here, not its angles.
-        this.transform.localRotation = Quaternion.Euler(vRotation.x, vRotation.y, vRotation.z);
+        this.transform.localRotation = vRotation;
     }
 }

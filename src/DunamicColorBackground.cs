@@ -57,12 +57,11 @@ public class DunamicColorBackground : MonoBehaviour
     }
 
     /// <summary>
-    /// The counter goes up to 6 before resetting, so one call in every seven lands on the fallback
-    /// and shows colorA again.
+    /// The counter wraps to 0 after 5, so the sections take colorA to colorF in turn.
     /// </summary>
     private void updateColorCounter()
     {
-       if(Constant.ColorNumber > 5)
+       if(Constant.ColorNumber >= 5)
         {
             Constant.ColorNumber = 0;
         }else

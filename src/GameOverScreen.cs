@@ -111,7 +111,14 @@ public class GameOverScreen : MonoBehaviour
 
     void onLeaderBoardPressed()
     {
-      
+        if (AchievementController.IsLoggedIn())
+        {
+            AchievementController.DisplayLeaderboard();
+        }
+        else
+        {
+            AchievementController.SignIn();
+        }
     }
 
     void onHomePressed()
