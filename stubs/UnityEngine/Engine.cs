@@ -58,8 +58,9 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour b in Behaviours())
-                if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
+            for (List<MonoBehaviour> fresh; (fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0; )
+                foreach (MonoBehaviour b in fresh)
+                    if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             if (input != null) input();
             Physics2D.Simulate();
             foreach (MonoBehaviour b in Behaviours()) if (b.started && Live(b)) Send(b, "Update");
