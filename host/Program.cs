@@ -18,15 +18,14 @@ public static class Program
         Application.LoadLevel("Splash");
         Engine.Step();
         string line;
-        while (!Engine.Quit && (line = Console.ReadLine()) != null)
-        {
-            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length > 0) Run(words);
-        }
+        while (!Engine.Quit && (line = Console.ReadLine()) != null) Run(line);
     }
 
-    static void Run(string[] words)
+    /// <summary>Runs one command line.</summary>
+    public static void Run(string line)
     {
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
         Console.WriteLine("> " + string.Join(" ", words));
         float seconds;
         if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))

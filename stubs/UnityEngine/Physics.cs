@@ -80,7 +80,7 @@ namespace UnityEngine
             hitInfo.distance = (transform.position.z - ray.origin.z) / ray.direction.z;
             Vector3 p = ray.origin + ray.direction * hitInfo.distance;
             return hitInfo.distance >= 0 && hitInfo.distance <= maxDistance
-                && shape.Overlaps(new Shape { x = p.x, y = p.y, circle = true });
+                && shape.Overlaps(new Shape { x = p.x, y = p.y, hx = 0.001f, circle = true });
         }
     }
 

@@ -79,7 +79,7 @@ public class iTween : MonoBehaviour
             Vector3 back = from;
             from = to;
             to = back;
-            elapsed = 0;
+            elapsed -= time;
             return;
         }
         enabled = false;
