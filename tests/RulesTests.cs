@@ -102,7 +102,7 @@ public class RulesTests : GameTest
     public void Section_colours_run_a_to_f_then_wrap()
     {
         Color[] palette = Enumerable.Range(0, 6).Select(i => new Color(i / 10f, 0, 0)).ToArray();
-        DunamicColorBackground[] backgrounds = Enumerable.Range(0, 7).Select(i =>
+        DunamicColorBackground[] backgrounds = Enumerable.Range(0, 8).Select(i =>
         {
             DunamicColorBackground b = Make<DunamicColorBackground>("Background" + i);
             b.gameObject.AddComponent<tk2dSprite>();
@@ -111,7 +111,7 @@ public class RulesTests : GameTest
             return b;
         }).ToArray();
         Engine.Step();
-        Assert.Equal(palette.Concat(palette.Take(1)), backgrounds.Select(b => b.GetComponent<tk2dSprite>().color));
+        Assert.Equal(palette.Concat(palette.Take(2)), backgrounds.Select(b => b.GetComponent<tk2dSprite>().color));
     }
 
     [Fact]
