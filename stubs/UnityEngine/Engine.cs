@@ -2,7 +2,6 @@
 // objects and runs its frames: Step runs one frame, Clear empties everything (tests), MakePrefab
 // takes an object out of the running scene, RegisterScene names the builder that LoadLevel runs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -112,12 +111,14 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        internal static void Send(Component c, string name, params object[] args)
+        /// <summary>Calls the named method if the component has one; false when it has none.</summary>
+        internal static bool Send(Component c, string name, params object[] args)
         {
             MethodInfo m = FindMethod(c.GetType(), name);
-            if (m == null) return;
+            if (m == null) return false;
             try { m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
+            return true;
         }
 
         internal static MethodInfo FindMethod(Type type, string name)

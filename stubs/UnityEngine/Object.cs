@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -65,7 +64,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active; } }
         internal bool activeInHierarchy
         {
             get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -91,7 +89,9 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            foreach (Component c in components.ToList()) Engine.Send(c, methodName);
+            bool received = false;
+            foreach (Component c in components.ToList()) received |= Engine.Send(c, methodName);
+            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
