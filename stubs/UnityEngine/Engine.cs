@@ -57,7 +57,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            for (List<MonoBehaviour> fresh; (fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0; )
+            for (List<MonoBehaviour> fresh; (fresh = Behaviours().Where(b => !b.started && Live(b)).ToList()).Count > 0; )
                 foreach (MonoBehaviour b in fresh)
                     if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
             if (input != null) input();
@@ -119,6 +119,14 @@ namespace UnityEngine
             try { m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
             return true;
+        }
+
+        /// <summary>Sends to every component of the object; false when none has the method.</summary>
+        internal static bool SendAll(GameObject go, string name, params object[] args)
+        {
+            bool received = false;
+            foreach (Component c in go.components.ToList()) received |= Send(c, name, args);
+            return received;
         }
 
         internal static MethodInfo FindMethod(Type type, string name)

@@ -89,9 +89,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName)
         {
-            bool received = false;
-            foreach (Component c in components.ToList()) received |= Engine.Send(c, methodName);
-            if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            if (!Engine.SendAll(this, methodName)) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }

@@ -176,8 +176,8 @@ namespace UnityEngine
             {
                 now.Add((a, b));
                 if (overlaps.Contains((a, b))) continue;
-                foreach (Component c in a.gameObject.components.ToList()) Engine.Send(c, message, b);
-                foreach (Component c in b.gameObject.components.ToList()) Engine.Send(c, message, a);
+                Engine.SendAll(a.gameObject, message, b);
+                Engine.SendAll(b.gameObject, message, a);
             }
             overlaps = now;
         }
