@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Does Unity's part: loads the scenes, runs the frames and hands in the commands typed on standard
-/// input: wait SECONDS, send OBJECT METHOD, key escape, show.
+/// input: wait SECONDS, send OBJECT METHOD, key escape, app pause, app resume, show.
 /// </summary>
 public static class Program
 {
@@ -45,6 +45,10 @@ public static class Program
         {
             Input.keyUp = KeyCode.Escape;
             Engine.Step();
+        }
+        else if (words[0] == "app" && words.Length == 2 && (words[1] == "pause" || words[1] == "resume"))
+        {
+            Engine.ApplicationPause(words[1] == "pause");
         }
         else if (words[0] == "show" && words.Length == 1)
         {

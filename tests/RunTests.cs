@@ -200,6 +200,17 @@ public class RunTests : GameTest
     }
 
     [Fact]
+    public void Time_on_the_building_is_not_counted_while_the_app_is_in_the_background()
+    {
+        Run("send Gameplay init", "send Gameplay onTouchStart", "wait 0.2", "app pause");
+        float onBuilding = Constant.TIME_ON_BUILDING;
+        Run("wait 1");
+        Assert.Equal(onBuilding, Constant.TIME_ON_BUILDING);
+        Run("app resume", "wait 0.1");
+        Assert.True(Constant.TIME_ON_BUILDING > onBuilding);
+    }
+
+    [Fact]
     public void Home_from_the_pause_panel_resumes_and_opens_the_menu()
     {
         Run("send HUD onPauseButtonPressed", "send HUD onHomePressed");

@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop; no such class exists in Unity. It holds the running scene's
 // objects and runs its frames: Step runs one frame, Clear empties everything (tests), MakePrefab
-// takes an object out of the running scene, RegisterScene names the builder that LoadLevel runs.
+// takes an object out of the running scene, RegisterScene names the builder that LoadLevel runs,
+// ApplicationPause tells the game that the app leaves the foreground or comes back.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,6 +75,12 @@ namespace UnityEngine
             routines.RemoveAll(co => !Alive(co));
             Input.keyUp = KeyCode.None;
             if (pendingScene != null) LoadScene();
+        }
+
+        /// <summary>Unity's OnApplicationPause to every active behaviour that has it: true as the app leaves the foreground, false as it comes back.</summary>
+        public static void ApplicationPause(bool paused)
+        {
+            foreach (MonoBehaviour b in Behaviours()) if (Live(b)) Send(b, "OnApplicationPause", paused);
         }
 
         static List<MonoBehaviour> Behaviours()
