@@ -69,14 +69,20 @@ public class MainMenu : MonoBehaviour
     {
         if (!Constant.mute)
         {
-            audioSource.GetComponent<AudioSource>().Stop();
+            if (audioSource != null)
+            {
+                audioSource.GetComponent<AudioSource>().Stop();
+            }
             muteBtn.color = new Color(0.61960784f, 0.61960784f, 0.61960784f);
             PlayerPrefs.SetInt("mute", 1);
             Constant.mute = true;
         }
         else
         {
-            audioSource.GetComponent<AudioSource>().Play();
+            if (audioSource != null)
+            {
+                audioSource.GetComponent<AudioSource>().Play();
+            }
             // Color takes components from 0 to 1, so values above 1 still give white here.
             muteBtn.color = new Color(255f, 255f, 255f);
             PlayerPrefs.SetInt("mute", 0);
