@@ -132,10 +132,8 @@ public abstract class TouchHandler : MonoBehaviour
         {
             if (touchStarted == true || touchIsMoving == true)
             {
-                // Reset runs before OnTouchEnd, so the handler always receives TouchNormal even
-                // after a long press.
-                ResetAllVarOnTouchEnd();
                 OnTouchEnd(currMousePos, duration, touchType);
+                ResetAllVarOnTouchEnd();
             }
         }
     }

@@ -131,9 +131,8 @@ public abstract class TouchHandlerLeft : MonoBehaviour
         {
             if (touchStarted == true || touchIsMoving == true)
             {
-                // State is cleared before the callback, so OnTouchEnd always sees TouchNormal.
-                ResetAllVarOnTouchEnd();
                 OnTouchEnd(currMousePos, duration, touchType);
+                ResetAllVarOnTouchEnd();
             }
         }
     }
