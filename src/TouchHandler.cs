@@ -71,9 +71,8 @@ public abstract class TouchHandler : MonoBehaviour
     {
         if (cam != null)
         {
-            // Casts from the raw screen point along world forward, not through the camera, so
-            // results match the view only when screen and world units line up.
-            RaycastHit[] hitInfo = Physics.RaycastAll(tapPosition, Vector3.forward, cam.far);
+            // Casts along the camera ray up to the far plane and returns every hit.
+            RaycastHit[] hitInfo = Physics.RaycastAll(cam.ScreenPointToRay(tapPosition), cam.far);
             if (hitInfo.Length > 0)
             {
                 GameObject[] objects = new GameObject[hitInfo.Length];

@@ -72,9 +72,8 @@ public abstract class TouchHandlerLeft : MonoBehaviour
     {
         if (cam != null)
         {
-            // Uses the screen point directly as a world origin along forward, which is independent
-            // of the camera's projection.
-            RaycastHit[] hitInfo = Physics.RaycastAll(tapPosition, Vector3.forward, cam.far);
+            // Returns every object hit along the camera ray, limited to the far plane.
+            RaycastHit[] hitInfo = Physics.RaycastAll(cam.ScreenPointToRay(tapPosition), cam.far);
             if (hitInfo.Length > 0)
             {
                 GameObject[] objects = new GameObject[hitInfo.Length];

@@ -117,9 +117,9 @@ namespace UnityEngine
             return hits.Length > 0;
         }
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
         {
-            return Hits(new Ray(origin, direction), maxDistance);
+            return Hits(ray, maxDistance);
         }
 
         static RaycastHit[] Hits(Ray ray, float maxDistance)
