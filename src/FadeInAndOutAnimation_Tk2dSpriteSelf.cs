@@ -61,13 +61,13 @@ public class FadeInAndOutAnimation_Tk2dSpriteSelf : MonoBehaviour
         // The object must be active before StartCoroutine is called, since Unity cannot start a
         // coroutine on an inactive object.
         this.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(setInactive());
     }
 
     IEnumerator setInactive()
     {
-        // The delay is read when the wait begins, so a later call with a new value does not change
-        // waits already running.
+        // The delay is read when the wait begins; a later call stops this wait and starts its own.
         yield return new WaitForSeconds(valueSeconds);
         this.gameObject.SetActive(false);
     }
