@@ -51,6 +51,10 @@ public class FadeInAndOutAnimation_Tk2dSpriteSelf : MonoBehaviour
     public void setOrignal()
     {
         color.a = 1f;
+        if (target != null)
+        {
+            target.color = color;
+        }
     }
 
     public void setHightlightedForSeconds(float value)
