@@ -47,7 +47,7 @@ public class MoveEnmy : MonoBehaviour
                    "looptype", iTween.LoopType.pingPong,
                    "islocal", true));
         iTween.RotateTo(gameObject, iTween.Hash(
-            "rotation", new Vector3(this.transform.localRotation.x, this.transform.localRotation.y, this.transform.localRotation.z - zValue),
+            "rotation", new Vector3(this.transform.localRotation.eulerAngles.x, this.transform.localRotation.eulerAngles.y, this.transform.localRotation.eulerAngles.z - zValue),
              "time", time,
              "looptype", iTween.LoopType.pingPong,
             "easetype", iTween.EaseType.linear,
