@@ -4,10 +4,12 @@ using System.Collections;
 public class ParallexHandler : MonoBehaviour {
 
 	public float SPEED = 0.5f;
+	private float startSpeed; // SPEED before any easing stop
 	private float yOffset = 0; // neccessary for parallax
 	private bool isStopping = false;
 	 
 	void Start() {
+		startSpeed = SPEED;
 		StartCoroutine (startMovement ());
 	}
 	/**
@@ -18,6 +20,9 @@ public class ParallexHandler : MonoBehaviour {
 	}
 	
 	public void startParallex() {
+		stopMovement();
+		isStopping = false;
+		SPEED = startSpeed;
 		StartCoroutine(startMovement());
 	}
 	
